@@ -20,7 +20,7 @@ public class Simple3D : MonoBehaviour
         {
             new Vector3(-0.51f, -0.51f, 0.51f),
             new Vector3(0.51f, -0.51f, 0.51f),
-            new Vector3(-0.511f, 0.51f, 0.51f),
+            new Vector3(-0.51f, 0.51f, 0.51f),
             new Vector3(-0.51f, -0.51f, 0.51f),
             new Vector3(0.51f, -0.51f, 0.51f),
             new Vector3(0.51f, 0.51f, 0.51f),

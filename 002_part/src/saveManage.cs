@@ -94,8 +94,9 @@ public class saveManage : MonoBehaviour {
             direct.Delete(true);
           
             initSaveItem();
-            // Clearing the name forces a new selection before Enter will load a world.
+            // Clearing the name and the chosen slot forces a new selection before Enter or Delete acts on a world.
             WorldDetail.WorldName = null;
+            _chose = 0;
         }
     }
 	IEnumerator Tips(string Tip)
