@@ -24,8 +24,9 @@ public class Host
 		Child(field, "Text").AddComponent<Text>();
 		field.AddComponent<InputField>();
 		input.SetActive(false);
-		Child(Child(menu, "Tips"), "Text").AddComponent<Text>();
-		menu.transform.Find("Tips").gameObject.SetActive(false);
+		var tips = Child(menu, "Tips");
+		Child(tips, "Text").AddComponent<Text>();
+		tips.SetActive(false);
 		saveMenu = slots.AddComponent<saveManage>();
 	}
 
