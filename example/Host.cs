@@ -1,7 +1,6 @@
 // Builds in code the objects that the scenes would hold, adds the project's components to them so that
 // Awake and Start run, and hands a command to the handler that a button or the calling script would.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
