@@ -89,11 +89,13 @@ public class SaveMenuTests
 	{
 		Run("create", "type a", "ok", "create", "type b", "ok", "choose 1", "delete");
 		Assert.Equal(new[] { "b" }, Serialization.getSaves());
-		Assert.Equal("Empty", Label(host, 1));
 		Assert.Null(WorldDetail.WorldName);
 		Run("delete");
 		Assert.Equal(new[] { "b" }, Serialization.getSaves());
-		Assert.Equal("b", Label(host, 2));
+		// The world left moves up to slot 1; its label and the world chosen there agree.
+		Assert.Equal(new[] { "b", "Empty" }, new[] { Label(host, 1), Label(host, 2) });
+		Run("choose 1");
+		Assert.Equal("b", WorldDetail.WorldName);
 	}
 
 	[Fact]

@@ -23,11 +23,19 @@ public static class Serialization
 	}
 
 	/// <summary>
-	/// Creates the world's folder, then labels the five slots: Save{i} names getSaves()[i], empty past the last world.
+	/// Creates the world's folder, then labels the five slots.
 	/// </summary>
 	public static void CreateNewWorld(string worldName)
 	{
 		Directory.CreateDirectory(saveFolderName + "/" + worldName);
+		LabelSaves();
+	}
+
+	/// <summary>
+	/// Labels the five slots: Save{i} names getSaves()[i], empty past the last world.
+	/// </summary>
+	public static void LabelSaves()
+	{
 		string[] saves = getSaves();
 		for (int i = 0; i < 5; i++)
 		{

@@ -92,6 +92,8 @@ public class saveManage : MonoBehaviour {
             
             PlayerPrefs.SetString("Save" + (_chose - 1), null);
             direct.Delete(true);
+            // The worlds left move up a slot, so all labels are set again: slot N keeps naming saves[N-1].
+            Serialization.LabelSaves();
           
             initSaveItem();
             // Clearing the name and the chosen slot forces a new selection before Enter or Delete acts on a world.
@@ -131,7 +133,7 @@ public class saveManage : MonoBehaviour {
     }
     public void Enter()
     {
-        if(saves.Length==0)
+        if(saves==null||saves.Length==0)
         {
 			// With no saves, a world named from the current file time is created, so the player
 			// needs no input.
