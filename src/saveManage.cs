@@ -3,11 +3,11 @@ using System.Collections;
 using UnityEngine.UI;
 using System.IO;
 public class saveManage : MonoBehaviour {
-	/// <summary>
-	/// 1-based slot index. 0 means no slot is chosen.
-	/// </summary>
 	byte _saveCount;
 	string[] saves;
+    /// <summary>
+    /// 1-based slot index. 0 means no slot is chosen.
+    /// </summary>
     byte _chose;
 	bool canClick=true;
 	// Use this for initialization
@@ -33,14 +33,14 @@ public class saveManage : MonoBehaviour {
 	}
 
     /// <summary>
-    /// worldName is 1-based, so slot 1 maps to saves[0].
+    /// slot is 1-based, so slot 1 maps to saves[0].
     /// </summary>
-    public void ChooseWorld(int worldName)
+    public void ChooseWorld(int slot)
     {
-        if (saves!=null && saves.Length >= worldName)
+        if (saves!=null && saves.Length >= slot)
         {
-            WorldDetail.WorldName = saves[worldName-1];
-            _chose = (byte)worldName;
+            WorldDetail.WorldName = saves[slot-1];
+            _chose = (byte)slot;
         }
     
     }
