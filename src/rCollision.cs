@@ -16,7 +16,7 @@ public class rCollision : MonoBehaviour {
 	}
 	private static bool isCollision(Vector3 pos)
 	{
-		WorldPos world= new WorldPos(Mathf.RoundToInt (pos.x), Mathf.RoundToInt (pos.y), Mathf.RoundToInt (pos.z));
-		return Block.IsSolid(World._world.GetBlock(world.x, world.y, world.z));
+		WorldPos cell= new WorldPos(Mathf.RoundToInt (pos.x), Mathf.RoundToInt (pos.y), Mathf.RoundToInt (pos.z));
+		return Block.IsSolid(World._world.GetBlock(cell.x, cell.y, cell.z));
 	}
 }
